@@ -1,0 +1,1 @@
+using System; using GoogleMobileAds.Common;  namespace GoogleMobileAds.Api {     public class AdFailedToLoadEventArgs:EventArgs{         public string Message { get; set; }     }    } 

@@ -1,0 +1,1 @@
+using UnityEngine; using System.Collections;  public class DestroyChild : MonoBehaviour {          void Start () {  }     void Update () {  }   public void removeEnemys() {     foreach(Transform child in transform) {         Destroy(child.gameObject);     } } } 

@@ -1,0 +1,1 @@
+using UnityEngine; using System.Collections; using UnityEngine.UI; using UnityEngine.SceneManagement;  public class colLaser : MonoBehaviour {         void Start(){         }  void OnTriggerEnter2D(Collider2D coll) { if (coll.gameObject.tag == "EnemyBullet") {     Debug.Log(gameObject.name);     var bullet = coll.gameObject;     Destroy(bullet); } }     void Update () {  } }   
