@@ -197,7 +197,7 @@ public static class Scenes
             SpellPanel("Ice", "AOESpell3", explosion), SpellPanel("Field", "AOESpell4", explosion),
         };
 
-        var weapon = New("Weapon", null, 0, 1);
+        var weapon = New("Gun", null, 0, 1);
         var gun = weapon.AddComponent<Bullet>();
         gun.Target = "Enemy";
         gun.damage = 1;
