@@ -230,6 +230,9 @@ public static class Scenes
             Enemy("TankEnemy", 12, 0.5f, 30, 2, death), Enemy("HealerEnemy", 5, 0.8f, 20, 1, death), Enemy("BossEnemy", 40, 0.4f, 100, 3, death),
         };
         spawner.spawnPoints = new[] { New("SpawnPoint1", null, -8, 0).transform, New("SpawnPoint2", null, 8, 0).transform, New("SpawnPoint3", null, 0, 6).transform };
+
+        // The ground: a click that no enemy or base takes lands here.
+        Circle("Ground", "Untagged", 15).AddComponent<clickGround>().groundFX = Particle("GroundFX");
     }
 
     static GameObject SpellPanel(string kind, string tag, GameObject explosion)

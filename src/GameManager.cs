@@ -510,6 +510,7 @@ public class GameManager : MonoBehaviour
                 weaponCost += 5;
                 weaponCostText.text = "x" + weaponCost;
                 upgradeWeaponText.text = "UPGRADE WEAPON(<b><color=yellow>" + tempWeaponLevel + "</color></b>)";
+                moneyText.text = "x" + Money;
 
                 SaveGame.Save<int>("weaponCost", weaponCost);
                 SaveGame.Save<int>("money", Money);

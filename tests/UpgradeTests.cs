@@ -52,12 +52,14 @@ public class UpgradeTests : GameTest
     public void UnlockedWeaponShootsEnemiesDead()
     {
         Start();
-        Run("press UpgradeWeapon");
+        Manager.Money = 205;
+        Run("press UpgradeWeapon", "press UpgradeWeapon");
         Assert.True(Manager.weaponBullet.activeSelf);
+        Assert.Equal("x0", Shown("Money"));
         Run("press NextWaveButton", "wait 0.02");
         var enemy = Enemies.Single().GetComponent<EnemyMovement>();
         for (int i = 0; i < 500 && enemy.getCurrentHealth() == 3; i++) Engine.Frame();
-        Assert.Equal(1, enemy.getCurrentHealth());
+        Assert.Equal(0, enemy.getCurrentHealth());
         Run("wait 2");
         Assert.Empty(Enemies);
         Assert.Equal("x10", Shown("Money"));

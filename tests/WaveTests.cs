@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using BayatGames.SaveGameFree;
@@ -115,8 +116,14 @@ public class WaveTests : GameTest
         Start();
         Run("press NextWaveButton", "wait 0.02");
         var enemy = Enemies.Single();
-        ClickOn(enemy);
+        Run("click 3 3");
+        var effect = Engine.scene.Single(g => g.name == "GroundFX(Clone)");
+        Assert.Equal(new Vector3(3, 3, 0), effect.transform.position);
+        Run("wait 1.1");
+        Assert.True(effect == null);
+        Run(FormattableString.Invariant($"click {enemy.transform.position.x} {enemy.transform.position.y}"));
         Assert.Equal(2, Health(enemy));
+        Assert.DoesNotContain(Engine.scene, g => g.name == "GroundFX(Clone)");
         Assert.Equal(2f / 3, enemy.GetComponent<EnemyMovement>().HealthBar.fillAmount, 3);
         ClickOn(enemy);
         ClickOn(enemy);
