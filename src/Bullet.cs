@@ -45,7 +45,7 @@ public class Bullet : MonoBehaviour
                     // minRange 1, maxRange 10 accepts distances in (1, 10].
                     if (currentDistance <= maxRange && currentDistance > minRange) ///checks for valid target
                     {
-                        // Reads the component on the prefab, not on the spawned copy.
+                        // Reads the component on the prefab; the spawned copy's replaces it below.
                         bulletController = (BulletMovement)shot.GetComponent(typeof(BulletMovement));
                         if (gameObject.tag == "Enemy")
                         {
@@ -53,9 +53,9 @@ public class Bullet : MonoBehaviour
                         }
                         // Parenting the bullet to the shooter lets BulletMovement find this Bullet
                         // and EnemyMovement through GetComponentInParent.
-                        Instantiate(shot, shotSpawn.position, enemys[i].transform.rotation, gameObject.transform); //spawning bullet at this object's position
+                        bulletController = (BulletMovement)Instantiate(shot, shotSpawn.position, enemys[i].transform.rotation, gameObject.transform).GetComponent(typeof(BulletMovement)); //spawning bullet at this object's position
                         shot.transform.localScale = startSize;
-                        // Called on the prefab's BulletMovement, not on the instance just spawned.
+                        // Called on the BulletMovement of the instance just spawned.
                         bulletController.testSetTarget(enemys[i]);
                         nextFire = Time.time + fireRate;
                         // Only one bullet per shot: stop at the first valid target.

@@ -125,7 +125,9 @@ public class EnemyMovement : MonoBehaviour
         {
             Destroy(clone);
         }
-        if (currentHealth <= 0)
+        // Only the hit that takes health to zero or less kills, so later hits in the same frame
+        // before the deferred Destroy pay nothing again.
+        if (currentHealth <= 0 && currentHealth + damage > 0)
         {
             // Reaching zero or less kills; splitting runs before Destroy so the children spawn at
             // this position.
@@ -164,8 +166,9 @@ public class EnemyMovement : MonoBehaviour
         {
 
             // Bullet colliders must be children of a Bullet component, which holds the damage.
-            bulletController = (Bullet)coll.transform.parent.GetComponent(typeof(Bullet));
-            takeDamage(bulletController.damage);
+            // A local, so a ranged enemy keeps its own Bullet for its stop distance.
+            Bullet hitBullet = (Bullet)coll.transform.parent.GetComponent(typeof(Bullet));
+            takeDamage(hitBullet.damage);
 
         }
         else if (coll.gameObject.tag != "Player")
@@ -228,8 +231,9 @@ public class EnemyMovement : MonoBehaviour
         if (coll.gameObject.tag == "AOESpell3")
         {
             sprite.color = color;
-            // Leaving multiplies by 2.5 back, e.g. 2 returns to 5.
-            speed = speed * 2.5f;
+            // Leaving multiplies a slowed speed by 2.5 back, e.g. 2 returns to 5.
+            if (speed == slowSpeed)
+                speed = speed * 2.5f;
         }
     }
 }

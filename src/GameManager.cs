@@ -169,6 +169,8 @@ public class GameManager : MonoBehaviour
         {
             upgradeWeaponText.text = "UPGRADE WEAPON(<b><color=yellow>" + tempWeaponLevel + "</color></b>)";
             weaponBullet.SetActive(true);
+            // Each level bought added 1 damage, so the saved level restores it.
+            weaponBullet.GetComponent<Bullet>().damage += tempWeaponLevel;
         }
         else
         {
@@ -232,7 +234,8 @@ public class GameManager : MonoBehaviour
         Debug.Log("Heal level: " + tempFieldlevel);
         Debug.Log("Antal ljud:" + playerController.sounds.Length);
 
-        aoeText.text = "UPGRADE AOECLICK (<b><color=yellow>" + AOELvl + "</color></b>)";
+        if (AOELvl > 0)
+            aoeText.text = "UPGRADE AOECLICK (<b><color=yellow>" + AOELvl + "</color></b>)";
         aoeCostText.text = "x" + aoeCost;
         spellText.text = "SPELLDAMAGE +1 (<b><color=yellow>" + playerController.spellDamage + "</color></b>)";
         clickText.text = "CLICKDAMAGE +1 (<b><color=yellow>" + playerController.clickDamage + "</color></b>)";
@@ -343,6 +346,7 @@ public class GameManager : MonoBehaviour
                     // Every 5th counted win grants 5 gems. For example, wins 1 to 4 raise the
                     // counter to 4, and win 5 pays out and resets it to 0.
                     diamondRound += 1;
+                    SaveGame.Save<int>("diamondRound", diamondRound);
                     // DIAMOND REWARD
                     if (diamondRound >= 5)
                     {
@@ -362,6 +366,7 @@ public class GameManager : MonoBehaviour
                     showAd = 0;
                     Debug.Log(showAd);
                 }
+                SaveGame.Save<int>("showAd", showAd);
 
                 waveSpawn.isGameOn = false;
 
@@ -413,6 +418,7 @@ public class GameManager : MonoBehaviour
                     showAd = 0;
                     Debug.Log(showAd);
                 }
+                SaveGame.Save<int>("showAd", showAd);
             }
 
         }
@@ -442,6 +448,7 @@ public class GameManager : MonoBehaviour
 
             SaveGame.Save<int>("clickDmgCost", clickDmgCost);
             SaveGame.Save<int>("clickDamage", playerController.clickDamage);
+            SaveGame.Save<int>("money", Money);
             
         }
 
@@ -799,6 +806,7 @@ public class GameManager : MonoBehaviour
 
             SaveGame.Save<int>("healthCost", healthCost);
             SaveGame.Save<float>("maxHealth", playerController.maxHealth);
+            SaveGame.Save<int>("money", Money);
 
         }
     }
@@ -819,6 +827,7 @@ public class GameManager : MonoBehaviour
 
             SaveGame.Save<int>("manaCost", manaCost);
             SaveGame.Save<float>("maxMana", playerController.maxMana);
+            SaveGame.Save<int>("money", Money);
         }
     }
 
@@ -841,6 +850,7 @@ public class GameManager : MonoBehaviour
 
             SaveGame.Save<int>("spellDmgCost", spellDmgCost);
             SaveGame.Save<int>("spellDamage", playerController.spellDamage);
+            SaveGame.Save<int>("money", Money);
         }
     }
 

@@ -2,12 +2,13 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Fills the attached Image when a cooldown starts; the Image is only fetched in Start.
+/// Fills the attached Image when a cooldown starts; the Image is fetched in Awake, which runs when
+/// the object is first active, so also inside setCoolDown's SetActive(true).
 /// </summary>
 public class NewBehaviourScript : MonoBehaviour
 {
     private Image image;
-    void Start()
+    void Awake()
     {
         image = GetComponent<Image>();
     }

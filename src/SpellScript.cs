@@ -116,9 +116,8 @@ public class SpellScript : MonoBehaviour
     }
     public void heal()
     {
-        // Checks only missing health and the cooldown. The 20 mana is subtracted below with no
-        // check that enough mana is there.
-        if (playerController.currentHealth < playerController.maxHealth && !isOnCooldown)
+        // Needs missing health, no cooldown and the 20 mana that is subtracted below.
+        if (playerController.currentHealth < playerController.maxHealth && !isOnCooldown && playerController.currentMana >= 20)
         {
             setScale();
             setCoolDown();
@@ -139,12 +138,13 @@ public class SpellScript : MonoBehaviour
         }
     }
     /// <summary>
-    /// Lowers the volume in steps of speed until it drops below one step. The lowered volume stays
-    /// on the source afterwards.
+    /// Lowers the volume in steps of speed until it drops below one step, then puts the starting
+    /// volume back for the next play.
     /// </summary>
     IEnumerator fadeOut(int track, float speed)
     {
         float audioVolume = playerController.sounds[track].volume;
+        float startVolume = audioVolume;
 
         while (playerController.sounds[track].volume >= speed)
         {
@@ -152,6 +152,7 @@ public class SpellScript : MonoBehaviour
             playerController.sounds[track].volume = audioVolume;
             yield return new WaitForSeconds(0.1f);
         }
+        playerController.sounds[track].volume = startVolume;
     }
     public void setCoolDown()
     {

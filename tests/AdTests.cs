@@ -1,3 +1,4 @@
+using BayatGames.SaveGameFree;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -28,6 +29,8 @@ public class AdTests : GameTest
         Run("press rewardButton1");
         Assert.Equal("x350", Shown("Money"));
         Assert.Equal("x10", Shown("Gems"));
+        Assert.Equal(350, SaveGame.Load<int>("money"));
+        Assert.Equal(10, SaveGame.Load<int>("gems"));
         var button = Find<Button>("rewardButton1");
         Assert.False(button.interactable);
         Assert.Equal(Color.grey, Find<Image>("rewardButton1").color);

@@ -55,8 +55,10 @@ public class ScriptTests : GameTest
         Start();
         var cool = Make<CoolDown>("Cool");
         var image = cool.gameObject.AddComponent<Image>();
-        var other = Make<NewBehaviourScript>("Other");
-        var otherImage = other.gameObject.AddComponent<Image>();
+        var otherObject = new GameObject("Other");
+        otherObject.SetActive(false);
+        var otherImage = otherObject.AddComponent<Image>();
+        var other = otherObject.AddComponent<NewBehaviourScript>();
         var light = Make<SetHighlight>("Light");
         var lightImage = light.gameObject.AddComponent<Image>();
         var near = new GameObject("Near");
@@ -71,11 +73,12 @@ public class ScriptTests : GameTest
         Assert.Null(spell.getClosestEnemy(new GameObject[0]));
         cool.setCoolDown();
         Engine.Frame();
+        Assert.Equal(0.98f, image.fillAmount, 4);
+        for (int i = 0; i < 50; i++) Engine.Frame();
         Assert.Equal(0, image.fillAmount);
-        image.fillAmount = 1;
+        cool.setCoolDown();
         Engine.Frame();
-        Assert.Equal(1, image.fillAmount);
-        other.gameObject.SetActive(false);
+        Assert.Equal(0.98f, image.fillAmount, 4);
         other.setCoolDown();
         Assert.True(other.gameObject.activeSelf);
         Assert.Equal(0, otherImage.fillAmount);

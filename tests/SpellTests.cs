@@ -74,6 +74,10 @@ public class SpellTests : GameTest
         Assert.Equal(19, Player.currentMana);
         Assert.Null(GameObject.FindGameObjectWithTag("AOESpell1"));
         Assert.False(Find<SpellScript>("FieldSpell(Clone)").isOnCooldown);
+        Player.currentHealth = 5;
+        Run("press FieldSpellButton");
+        Assert.Equal(5, Player.currentHealth);
+        Assert.Equal(19, Player.currentMana);
         Player.currentMana = 40;
         Run("press FireSpellButton", "click -5 0", "wait 0.06");
         Assert.Empty(Enemies);

@@ -29,6 +29,11 @@ public class UpgradeTests : GameTest
         Assert.Equal(3, SaveGame.Load<int>("clickDamage"));
         Assert.Equal(14, SaveGame.Load<float>("maxHealth"));
         Assert.Equal(2, SaveGame.Load<int>("weaponlevel"));
+        foreach (var name in Upgrades.Take(4))
+        {
+            Run("press " + name);
+            Assert.Equal(Manager.Money, SaveGame.Load<int>("money"));
+        }
     }
 
     [Fact]

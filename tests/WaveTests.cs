@@ -35,6 +35,7 @@ public class WaveTests : GameTest
         Assert.Equal("x7", Shown("Gems"));
         Assert.Equal("x105", Shown("WeaponCost"));
         Assert.True(Manager.weaponBullet.activeSelf);
+        Assert.Equal(2, Manager.weaponBullet.GetComponent<Bullet>().damage);
     }
 
     [Fact]
@@ -89,6 +90,13 @@ public class WaveTests : GameTest
         foreach (float dy in new[] { 0.5f, -0.5f })
             Assert.Single(Enemies, e => e.name == "NormalEnemy(Clone)" && Vector2.Distance(e.transform.position, new Vector2(at.x, at.y + dy)) < 0.05f);
         Assert.Equal("x115", Shown("Money"));
+        // Two hits in the frame of its death kill and pay once.
+        var child = Moving.First(m => m.gameObject.name == "NormalEnemy(Clone)");
+        child.takeDamage(3);
+        child.takeDamage(3);
+        Engine.Frame();
+        Assert.Equal(count, Enemies.Length);
+        Assert.Equal("x125", Shown("Money"));
     }
 
     [Fact]
@@ -157,6 +165,7 @@ public class WaveTests : GameTest
         Run("press NextWaveButton");
         KillAll();
         Assert.Equal("x5", Shown("Gems"));
+        Assert.Equal(4, SaveGame.Load<int>("diamondRound"));
         Run("press NextWaveButton");
         KillAll();
         Assert.Equal(3, SaveGame.Load<int>("wave"));
@@ -192,7 +201,15 @@ public class WaveTests : GameTest
         Run("press NextWaveButton");
         var enemy = Moving.Single();
         enemy.startHealth = 100;
-        Run("wait 0.02", "press IceSpellButton", "press PoisonSpellButton", "click -7.2 0", "wait 0.5");
+        // Out of an ice area again before a second frame inside slowed it: the speed stays.
+        var ice = new GameObject("Ice") { tag = "AOESpell3" };
+        ice.AddComponent<Collider2D>().radius = 1;
+        ice.transform.position = new Vector3(-8, 0, 0);
+        Run("wait 0.04");
+        ice.transform.position = new Vector3(20, 20, 0);
+        Run("wait 0.02");
+        Assert.Equal(1, enemy.speed, 4);
+        Run("press IceSpellButton", "press PoisonSpellButton", "click -7.2 0", "wait 0.5");
         Assert.Equal(0.4f, enemy.speed, 4);
         Assert.NotEqual(Color.white, enemy.GetComponent<SpriteRenderer>().color);
         Assert.Equal(98, enemy.getCurrentHealth());
@@ -202,5 +219,20 @@ public class WaveTests : GameTest
         Assert.Equal(1, enemy.speed, 4);
         Assert.Equal(Color.white, enemy.GetComponent<SpriteRenderer>().color);
         Assert.Equal(94, enemy.getCurrentHealth());
+    }
+
+    [Fact]
+    public void RangedEnemyShotByTheWeaponStillStopsAtItsOwnRange()
+    {
+        SaveGame.Save("wave", 1);
+        SaveGame.Save("weaponlevel", 1);
+        Start();
+        Player.currentHealth = 1000;
+        Run("press NextWaveButton");
+        var ranged = Moving.Single(m => m.Range);
+        ranged.startHealth = 100;
+        Run("wait 8");
+        Assert.InRange(ranged.getCurrentHealth(), 1, 99);
+        Assert.Equal(4, Vector2.Distance(ranged.transform.position, new Vector2(0, 0)), 1);
     }
 }
