@@ -45,8 +45,6 @@ public class Bullet : MonoBehaviour
                     // minRange 1, maxRange 10 accepts distances in (1, 10].
                     if (currentDistance <= maxRange && currentDistance > minRange) ///checks for valid target
                     {
-                        // Reads the component on the prefab; the spawned copy's replaces it below.
-                        bulletController = (BulletMovement)shot.GetComponent(typeof(BulletMovement));
                         if (gameObject.tag == "Enemy")
                         {
                             anim.SetTrigger("Attack");
