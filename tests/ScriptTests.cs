@@ -76,6 +76,9 @@ public class ScriptTests : GameTest
         Assert.Equal(0.98f, image.fillAmount, 4);
         for (int i = 0; i < 50; i++) Engine.Frame();
         Assert.Equal(0, image.fillAmount);
+        image.fillAmount = 1;
+        Engine.Frame();
+        Assert.Equal(1, image.fillAmount);
         cool.setCoolDown();
         Engine.Frame();
         Assert.Equal(0.98f, image.fillAmount, 4);
